@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Score : MonoBehaviour
+{
+	public int score;
+}
