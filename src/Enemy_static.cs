@@ -31,6 +31,7 @@ public class Enemy_static : MonoBehaviour
 	private float health = 100;
 
 	public  int HP = 2;						
+	private int startHP;
 	public  float projectileSpeed = 5f;		
 	public int startScaleX = 1;
 	public float rayLength = 10;
@@ -50,6 +51,7 @@ public class Enemy_static : MonoBehaviour
 		score = GameObject.Find("Score").GetComponent<Score>();
 		anim = transform.root.gameObject.GetComponent<Animator>();
 		normalSprite = ren.sprite;
+		startHP = HP;
 		if(healthBar) {
 			healthScale = healthBar.transform.localScale;
 		}
@@ -145,6 +147,7 @@ public class Enemy_static : MonoBehaviour
 
 	
 	public void UpdateHealthBar() {
+		if(!healthBar) return;
 		// Lerp factor is 1 - health/100, so health 10 gives 0.9, nearly full red.
 		healthBar.material.color = Color.Lerp (Color.green, Color.red,  1-health * 0.01f);
 		healthBar.transform.localScale = new Vector3( healthScale.x * health * 0.01f ,1,1);
@@ -156,8 +159,8 @@ public class Enemy_static : MonoBehaviour
 		if(Time.time > (lastHitTime + repeatDamagePeriod) ) {
 			HP -- ;
 
-			// Integer maths on HP, so HP 1 gives health 10 and a bar at 10% width; HP 0 gives 0.
-			health = (100 * HP) / 10;
+			// Integer maths on HP, so HP 1 of 3 gives health 33.
+			health = (100 * HP) / startHP;
 			lastHitTime = Time.time;
 			// No flash at HP 1, because FixedUpdate shows damagedEnemy then.
 			if(HP > 1){
@@ -174,7 +177,7 @@ public class Enemy_static : MonoBehaviour
 
 		HP --;
 		
-		health = (100 * HP) / 10;
+		health = (100 * HP) / startHP;
 		// Hurt_Laser has no cooldown check but still restarts it, so a laser hit also blocks Hurt
 		// for repeatDamagePeriod.
 		lastHitTime = Time.time;

@@ -172,9 +172,5 @@ namespace UnityEngine
 	public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 	public static class Time { public static float time; }
 
-	public static class Random
-	{
-		static System.Random generator = new System.Random();
-		public static int Range(int min, int max) => generator.Next(min, max);
-	}
+	public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
 }

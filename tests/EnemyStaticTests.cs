@@ -39,12 +39,13 @@ public class EnemyStaticTests
 		Program.Run(1.2f);
 		enemy.Hurt();
 		enemy.Hurt();
-		Assert.Equal(0.2f, enemy.healthBar.transform.localScale.x, 0.001f);
+		Assert.Equal(0.66f, enemy.healthBar.transform.localScale.x, 0.001f);
 		Program.Run(0.48f);
 		Assert.Equal("hit", body.sprite.name);
 		Program.Run(0.04f);
 		Assert.Equal("robot", body.sprite.name);
 
+		enemy.healthBar = null;
 		enemy.Hurt_Laser();
 		Assert.Equal(1, enemy.HP);
 	}
