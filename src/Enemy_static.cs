@@ -76,7 +76,6 @@ public class Enemy_static : MonoBehaviour
 		
 		if (hit.collider != null && hit.collider.gameObject.tag == "Player")
 		{
-			float distance = Mathf.Abs(hit.point.y - transform.position.y);
 			shootAnim();
 		}
 		Debug.DrawRay(new Vector3(myGun.position.x, myGun.position.y), new Vector3(facingRight? rayLength: -rayLength,0,0), Color.green);

@@ -115,7 +115,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 	}
 
 	public static class Physics2D
@@ -127,7 +126,7 @@ namespace UnityEngine
 				Vector2 p = new Vector2(origin.x + direction.x * d, origin.y + direction.y * d);
 				GameObject g = GameObject.scene.Find(o => o.GetComponent<Collider2D>() && Math.Abs(o.transform.position.x - p.x) <= 0.5f && Math.Abs(o.transform.position.y - p.y) <= 0.5f);
 				if(g)
-					return new RaycastHit2D { collider = g.GetComponent<Collider2D>(), point = p };
+					return new RaycastHit2D { collider = g.GetComponent<Collider2D>() };
 			}
 			return new RaycastHit2D();
 		}
@@ -169,7 +168,6 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 	public static class Time { public static float time; }
 
 	public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
