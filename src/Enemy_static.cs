@@ -45,7 +45,7 @@ public class Enemy_static : MonoBehaviour
 		ren = transform.Find("Robot_Body").GetComponent<SpriteRenderer>();
 
 		if(transform.Find("Gun")) {
-			myGun = transform.Find("Gun").transform;
+			myGun = transform.Find("Gun");
 		}
 
 		score = GameObject.Find("Score").GetComponent<Score>();
