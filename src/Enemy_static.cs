@@ -99,7 +99,7 @@ public class Enemy_static : MonoBehaviour
 			if(facingRight)
 			{
 				
-				GameObject myClone = Instantiate(projectile, myGun.position, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+				GameObject myClone = Instantiate(projectile, myGun.position, Quaternion.identity) as GameObject;
 				if(myClone) {
 					myClone.GetComponent<Rigidbody2D>().velocity = new Vector2(projectileSpeed,0);
 				}
@@ -126,7 +126,7 @@ public class Enemy_static : MonoBehaviour
 			if(facingRight)
 			{
 				
-				GameObject myClone = Instantiate(projectile, myGun.position, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+				GameObject myClone = Instantiate(projectile, myGun.position, Quaternion.identity) as GameObject;
 				if(myClone) {
 					myClone.GetComponent<Rigidbody2D>().velocity = new Vector2(projectileSpeed,0);
 				}
